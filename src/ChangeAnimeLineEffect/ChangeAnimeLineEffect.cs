@@ -134,27 +134,27 @@ namespace ChangeAnimeLineEffect
 								double xBlue = cThis.B - color2.B;
 
 
-								double yrgb = color1.R - color2.R;
-								double ygrb = color1.G - color2.G;
-								double ybrg = color1.B - color2.B;
+								double yRed = color1.R - color2.R;
+								double yGreen = color1.G - color2.G;
+								double yBlue = color1.B - color2.B;
 
 								double red = 0;
 								double green = 0;
 								double blue = 0;
 
-								if (yrgb != 0)
+								if (yRed != 0)
 								{
-									red = 255 * (xRed / yrgb);
+									red = 255 * (xRed / yRed);
 								}
 
-								if (ygrb != 0)
+								if (yGreen != 0)
 								{
-									green = 255 * (xGreen / ygrb);
+									green = 255 * (xGreen / yGreen);
 								}
 
-								if (ybrg != 0)
+								if (yBlue != 0)
 								{
-									blue = 255 * (xBlue / ybrg);
+									blue = 255 * (xBlue / yBlue);
 								}
 
 								int aSet = 0;
