@@ -44,7 +44,7 @@ namespace ChangeAnimeLineEffect
 		{
 			get
 			{
-				return base.GetType().Assembly.GetName().Version;
+				return this.GetType().Assembly.GetName().Version;
 			}
 		}
 
@@ -175,7 +175,7 @@ namespace ChangeAnimeLineEffect
 
 								if (red != 0 && green == 0 && blue == 0)
 								{
-									aSet = (byte)((red));
+									aSet = (byte)red;
 								}
 
 								if (red == 0 && green != 0 && blue != 0)
@@ -185,16 +185,16 @@ namespace ChangeAnimeLineEffect
 
 								if (red == 0 && green != 0 && blue == 0)
 								{
-									aSet = (byte)((green));
+									aSet = (byte)green;
 								}
 
 								if (red == 0 && green == 0 && blue != 0)
 								{
-									aSet = (byte)((blue));
+									aSet = (byte)blue;
 
 								}
 
-								cThis.A = (byte)(aSet);
+								cThis.A = (byte)aSet;
 
 								cThis.R = color1.R;
 								cThis.G = color1.G;
